@@ -1,4 +1,3 @@
-using SuperUtils.Framework.ORM.Wrapper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
