@@ -365,9 +365,12 @@ namespace SuperControls.Style
         /// </summary>
         private void onSizeChanged(object sender, System.Windows.SizeChangedEventArgs e)
         {
-            // Handled only stops other handlers on the route. The checks below still run when
-            // CanResize is false.
-            if (!CanResize) e.Handled = true;
+            // With CanResize false the event is marked handled and nothing below runs.
+            if (!CanResize)
+            {
+                e.Handled = true;
+                return;
+            }
 
             if (EqualWorkAreaSize())
             {
@@ -514,14 +517,15 @@ namespace SuperControls.Style
         void DragMoveWindow(object sender, MouseButtonEventArgs e)
         {
             // A double-click toggles maximize with null event args, which are passed on to
-            // NormalToMaximum or MaximumToNormal. Dragging is armed either way and disarmed on
-            // MouseUp or MouseLeave.
+            // NormalToMaximum or MaximumToNormal. Dragging is armed on a single click only and
+            // disarmed on MouseUp or MouseLeave.
             if (e.ClickCount > 1)
             {
                 MaxWindow(sender, null);
 
             }
-            canDragWindow = true;
+            else
+                canDragWindow = true;
         }
 
         /// <summary>

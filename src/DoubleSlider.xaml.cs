@@ -399,9 +399,8 @@ namespace SuperControls.Style
                 double tmpMax = this.MaxValue;
                 if (Keyboard.IsKeyDown(System.Windows.Input.Key.LeftCtrl) || Keyboard.IsKeyDown(System.Windows.Input.Key.RightCtrl)) tmpMax -= 5;
                 else tmpMax--;
-                // Clamps to Minimum, not MinValue. Once MaxValue reaches MinValue or below,
-                // RenderRangeByValue no longer moves the knobs.
-                if (tmpMax < this.Minimum) tmpMax = this.Minimum;
+                // MaxValue never falls below MinValue.
+                if (tmpMax < this.MinValue) tmpMax = this.MinValue;
                 this.MaxValue = tmpMax;
                 this.ViewValue = this.MaxValue;
                 this.valueGrid.Visibility = System.Windows.Visibility.Visible;

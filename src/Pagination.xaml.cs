@@ -338,11 +338,8 @@ namespace SuperControls.Style
                     firstBorder.Visibility = Visibility.Collapsed;
                     lastBorder.Visibility = Visibility.Collapsed;
                     jumpPage.Visibility = Visibility.Collapsed;
-                    if (totalPage == 1)
-                    {
-                        nextBorder.Visibility = Visibility.Collapsed;
-                        previousBorder.Visibility = Visibility.Collapsed;
-                    }
+                    nextBorder.Visibility = totalPage == 1 ? Visibility.Collapsed : Visibility.Visible;
+                    previousBorder.Visibility = nextBorder.Visibility;
                 }
                 else
                 {

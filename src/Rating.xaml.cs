@@ -279,9 +279,12 @@ namespace SuperControls.Style
         {
             baseStackPanel.Children.Clear();
             // A count of zero or below becomes DEFAULT_RATE_COUNT (5). Setting RateCount here
-            // raises the change callback, which runs Init again before this loop continues.
+            // raises the change callback, whose Init builds the icons, so this one stops.
             if(RateCount <= 0)
+            {
                 RateCount = DEFAULT_RATE_COUNT;
+                return;
+            }
             for (int i = 0; i < RateCount; i++)
             {
                 baseStackPanel.Children.Add(GenerateGrid());
