@@ -193,8 +193,8 @@ namespace SuperControls.Style
             get { return (string)GetValue(BackgroundImageProperty); }
             set { 
                 SetValue(BackgroundImageProperty, value); 
-                // The string is taken as a relative URI.
-                if (DefaultBgImage is not null) DefaultBgImage.Source = new BitmapImage(new Uri(value, UriKind.Relative)); 
+                // The string is taken as a relative URI; null or empty clears the image.
+                if (DefaultBgImage is not null) DefaultBgImage.Source = string.IsNullOrEmpty(value) ? null : new BitmapImage(new Uri(value, UriKind.Relative)); 
             }
         }
         public static readonly DependencyProperty BackgroundImageProperty =
@@ -313,7 +313,7 @@ namespace SuperControls.Style
             // 背景图片
             DefaultBgImage = (Image)this.baseWindowTemplate.FindName("BgImage", this);
 
-            if (DefaultBgImage is not null)
+            if (DefaultBgImage is not null && !string.IsNullOrEmpty(this.BackgroundImage))
                 DefaultBgImage.Source = new BitmapImage(new Uri(this.BackgroundImage, UriKind.Relative));
 
             TitleGrid = (Grid)this.baseWindowTemplate.FindName("TitleGrid", this);
@@ -402,11 +402,11 @@ namespace SuperControls.Style
         {
             // Differences of up to 2 units count as equal. SystemParameters.WorkArea describes the
             // primary display, whichever monitor the window is on.
-            if (both && Math.Abs(Width - System.Windows.SystemParameters.WorkArea.Width) <= 2 ||
+            if (both && Math.Abs(Width - System.Windows.SystemParameters.WorkArea.Width) <= 2 &&
                 Math.Abs(Height - System.Windows.SystemParameters.WorkArea.Height) <= 2)
                 return true;
-            if (!both && Math.Abs(Width - System.Windows.SystemParameters.WorkArea.Width) <= 2 ||
-                Math.Abs(Height - System.Windows.SystemParameters.WorkArea.Height) <= 2)
+            if (!both && (Math.Abs(Width - System.Windows.SystemParameters.WorkArea.Width) <= 2 ||
+                Math.Abs(Height - System.Windows.SystemParameters.WorkArea.Height) <= 2))
                 return true;
             return false;
         }
@@ -431,8 +431,9 @@ namespace SuperControls.Style
         int getCurrentScreen(SWF.Screen[] AllScreens, double scaleRatio)
         {
             // Only the first two screens are ever compared, and a single screen always gives 0. x
-            // becomes the screen with the larger Bounds.X. With screens at X 0 and 1920, a
-            // converted left of 2000 returns the index of the screen at 1920.
+            // becomes the screen with the larger Bounds.X. The window's left edge is taken in
+            // screen pixels, like Bounds: with screens at X 0 and 1920, a left of 2000 returns the
+            // index of the screen at 1920.
             if (AllScreens.Length == 1)
                 return 0;
             var x = 0;
@@ -440,7 +441,7 @@ namespace SuperControls.Style
                 x = 0;
             else
                 x = 1;
-            var left = this.PointToScreen(new Point(Left, Top)).X / scaleRatio;
+            var left = this.PointToScreen(new Point(0, 0)).X;
             //窗口在基准主屏幕上
             if (left >= AllScreens[x].Bounds.X)
                 return x;
