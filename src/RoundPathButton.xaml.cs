@@ -81,9 +81,8 @@ namespace SuperControls.Style
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            // Handlers receive the inner Button as sender, not this control, and a null event
-            // argument, so they must not read e.
-            Click?.Invoke(sender, null);
+            // Handlers receive this control as sender and the inner Button's event args.
+            Click?.Invoke(this, e);
         }
     }
 }
