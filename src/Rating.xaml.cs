@@ -416,9 +416,8 @@ namespace SuperControls.Style
         private void Grid_MouseLeave(object sender, MouseEventArgs e)
         {
             List<Grid> lstGrid = baseStackPanel.Children.OfType<Grid>().ToList();
-            // Value must stay between 0 and RateCount. A larger value indexes past the last icon
-            // in the second loop. With Value 2.5 and 5 icons, indices 3 and 4 are unlit here, and
-            // indices 0 to 2 are lit below.
+            // A Value above RateCount lights every icon. With Value 2.5 and 5 icons, indices 3
+            // and 4 are unlit here, and indices 0 to 2 are lit below.
             for (int i = lstGrid.Count - 1; i >= Value; i--)
             {
                 Border border1 = lstGrid[i].Children[1] as Border;
@@ -427,7 +426,7 @@ namespace SuperControls.Style
                 path1.Data = (CombinedGeometry)Resources["GeometryGroupFull"];
                 path1.Fill = RateBackground;
             }
-            for (int i = 0; i < Value; i++)
+            for (int i = 0; i < Value && i < lstGrid.Count; i++)
             {
                 Border border1 = lstGrid[i].Children[1] as Border;
                 Viewbox viewbox1 = border1.Child as Viewbox;
@@ -437,7 +436,7 @@ namespace SuperControls.Style
             }
 
             //说明是半颗，则点亮最后一个
-            if (Half && !((int)Value == Value))
+            if (Half && !((int)Value == Value) && (int)Value < lstGrid.Count)
             {
                 Border border1 = lstGrid[(int)Value].Children[1] as Border;
                 Viewbox viewbox1 = border1.Child as Viewbox;
