@@ -57,7 +57,7 @@ namespace SuperControls.Style
         public static readonly DependencyProperty PageCountProperty =
             DependencyProperty.Register("PageCount", typeof(int), typeof(Pagination), new PropertyMetadata(5));
         public static readonly DependencyProperty TotalProperty =
-            DependencyProperty.Register("Total", typeof(long), typeof(Pagination), new PropertyMetadata(200L));
+            DependencyProperty.Register("Total", typeof(long), typeof(Pagination), new PropertyMetadata(200L, (d, e) => ((Pagination)d).renderPage()));
         public static readonly DependencyProperty ShowTotalProperty =
             DependencyProperty.Register("ShowTotal", typeof(bool), typeof(Pagination), new PropertyMetadata(true));
         public static readonly DependencyProperty ShowComboboxProperty =
@@ -158,7 +158,8 @@ namespace SuperControls.Style
             set { SetValue(PageCountProperty, value); }
         }
         /// <summary>
-        /// Setting Total recomputes totalPage and rebuilds every page label.
+        /// Any change of Total, from code, XAML or a binding, recomputes totalPage and rebuilds
+        /// every page label.
         /// </summary>
         public long Total
         {
@@ -167,7 +168,6 @@ namespace SuperControls.Style
             {
                 SetValue(TotalProperty, value);
                 Console.WriteLine("Total=" + Total.ToString());
-                renderPage();
             }
         }
         public bool ShowTotal
