@@ -236,7 +236,7 @@ namespace SuperControls.Style
                 double right = (this.MaxValue - this.Minimum) / (this.Maximum - this.Minimum) * (this.ActualWidth - SliderDiameter);
                 Canvas.SetLeft(border1,left);
                 Canvas.SetLeft(border2, right);
-                Canvas.SetLeft(rangeBorder, left);
+                Canvas.SetLeft(rangeBorder, left + SliderDiameter / 2);
                 rangeBorder.Width = Math.Abs( right - left);
             }
         }
@@ -250,7 +250,7 @@ namespace SuperControls.Style
         private void Border_MouseEnter(object sender, MouseEventArgs e)
         {
             this.Focus();
-            // After any key press the hover tooltip stays off until a mouse press clears keyDown.
+            // After an arrow key the hover tooltip stays off until a mouse press clears keyDown.
             if (this.keyDown) return;
             Border border = sender as Border;
             if (border.Tag ==null ) return;
@@ -372,13 +372,13 @@ namespace SuperControls.Style
         }
 
         /// <summary>
-        /// The arrow keys move only MaxValue: by 1, or by 5 with either Ctrl key. Any key, arrow or
-        /// not, switches to keyboard mode and suppresses hover and drag handling until the next
-        /// mouse press.
+        /// The arrow keys move only MaxValue: by 1, or by 5 with either Ctrl key. An arrow key
+        /// switches to keyboard mode and suppresses hover and drag handling until the next mouse
+        /// press; any other key leaves it.
         /// </summary>
         private void slider_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            this.keyDown = true;
+            this.keyDown = e.Key == System.Windows.Input.Key.Right || e.Key == System.Windows.Input.Key.Left;
             if (e.Key == System.Windows.Input.Key.Right)
             {
                 // The first assignment may exceed Maximum. RenderRangeByValue then skips

@@ -245,9 +245,7 @@ namespace SuperControls.Style
             }
             set
             {
-                RoutedPropertyChangedEventArgs<double> e = new RoutedPropertyChangedEventArgs<double>(Value, value);
                 SetValue(ValueProperty, value);
-                ValueChanged?.Invoke(this, e);
             }
         }
         public double Maximum
@@ -342,6 +340,9 @@ namespace SuperControls.Style
             Slider element = source as Slider;
             if (element != null)
                 element.RenderRangeByValue();
+            // ValueChanged is raised here so that bindings and styles raise it too.
+            if (element != null && e.Property == ValueProperty)
+                element.ValueChanged?.Invoke(element, new RoutedPropertyChangedEventArgs<double>((double)e.OldValue, (double)e.NewValue));
         }
 
         public Slider()
@@ -498,7 +499,7 @@ namespace SuperControls.Style
         /// <param name="e"></param>
         private void slider_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            keyDown = true;
+            keyDown = e.Key == Key.Right || e.Key == Key.Left;
             // 按下右方向键
             if (e.Key == Key.Right)
             {
