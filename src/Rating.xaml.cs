@@ -42,7 +42,7 @@ namespace SuperControls.Style
         /// <summary>
         /// 定义路径
         /// </summary>
-        public static readonly DependencyProperty PathDataProperty = DependencyProperty.Register("PathData", typeof(Geometry), typeof(Rating), new PropertyMetadata(Geometry.Parse("M508.3392 883.712C200.7296 1100.2112 101.2224 1023.6928 209.792 654.1056c-292.9408-237.4912-253.7472-359.6544 117.5808-366.3872 126.5152-363.3408 250.2912-362.2656 371.2 3.0976 371.0976 12.9792 408.448 135.8336 111.8976 368.384C913.2032 1030.5024 812.4928 1105.408 508.3392 883.712L508.3392 883.712zM508.3392 883.712")));
+        public static readonly DependencyProperty PathDataProperty = DependencyProperty.Register("PathData", typeof(Geometry), typeof(Rating), new PropertyMetadata(Geometry.Parse(DataPath)));
         public Geometry PathData
         {
             get { return (Geometry)GetValue(PathDataProperty); }
