@@ -195,10 +195,10 @@ namespace SuperControls.Style
         /// Static property callback. It forwards only when the source is a DoubleSlider.
         /// </summary>
         static void MinMaxValueChanged(DependencyObject source, DependencyPropertyChangedEventArgs e) {
-            DoubleSlider Slider = source as DoubleSlider;
-            if (Slider!=null)
+            DoubleSlider doubleSlider = source as DoubleSlider;
+            if (doubleSlider!=null)
             {
-                Slider.RenderRangeByValue();
+                doubleSlider.RenderRangeByValue();
             }
         }
 
