@@ -486,7 +486,7 @@ namespace SuperControls.Style
                 if (Math.Abs(WindowSize.Width - System.Windows.SystemParameters.WorkArea.Width) <= 2 &&
                     Math.Abs(WindowSize.Height - System.Windows.SystemParameters.WorkArea.Height) <= 2)
                 {
-                    var width =System. Windows.SystemParameters.WorkArea.Width * 0.75;
+                    var width = System.Windows.SystemParameters.WorkArea.Width * 0.75;
                     var height = System.Windows.SystemParameters.WorkArea.Height * 0.75;
                     Width = width;
                     Height = height;
