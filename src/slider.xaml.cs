@@ -339,10 +339,12 @@ namespace SuperControls.Style
         {
             Slider element = source as Slider;
             if (element != null)
+            {
                 element.RenderRangeByValue();
-            // ValueChanged is raised here so that bindings and styles raise it too.
-            if (element != null && e.Property == ValueProperty)
-                element.ValueChanged?.Invoke(element, new RoutedPropertyChangedEventArgs<double>((double)e.OldValue, (double)e.NewValue));
+                // ValueChanged is raised here so that bindings and styles raise it too.
+                if (e.Property == ValueProperty)
+                    element.ValueChanged?.Invoke(element, new RoutedPropertyChangedEventArgs<double>((double)e.OldValue, (double)e.NewValue));
+            }
         }
 
         public Slider()
